@@ -1,0 +1,52 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+using System.Windows.Controls;
+using System.Windows;
+using System.Windows.Media.Effects;
+
+namespace NS_FavLinks
+{
+    public class Common
+    {
+        public Common()
+        {
+        }
+
+        public static void Capture_Screen()
+        {
+            try
+            {
+                Bitmap bmpScreenshot = new Bitmap(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
+                Graphics gfxScreenshot = Graphics.FromImage(bmpScreenshot);
+
+                // Copies from the desktop origin, the primary screen's top-left corner, so only
+                // the primary screen is captured.
+                gfxScreenshot.CopyFromScreen(0, 0, 0, 0, bmpScreenshot.Size);
+
+
+                string l_imgFolderDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Quatemex-Desktop\\imgs\\";
+                // Each capture overwrites printscreen.png. If the imgs folder is missing, Save
+                // throws and the error is only logged.
+                bmpScreenshot.Save(l_imgFolderDirectory + "printscreen.png", ImageFormat.Png);
+
+
+                bmpScreenshot.Dispose();
+            }
+            catch (Exception ex)
+            {
+                FendaNia.ErrorWriter.WriteError("Common:Capture_Screen", ex.Message.ToString(), "");
+            }
+
+        }
+
+        public static void ComboBox_Assign_LinkCategories(ref System.Windows.Controls.ComboBox comboBox1)
+        {
+        }
+        public static void ComboBox_Assign_LinkCategories(ref System.Windows.Controls.ComboBox comboBox1, int p_category)
+        {
+        }
+      
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+
+namespace FendaNia
+{
+    public class ErrorWriter
+    {
+        #region C-TOR
+        public ErrorWriter()
+        {
+        }
+        #endregion
+
+        #region Methods
+        /// <summary>
+        /// Sends the report only when the SubmitExceptions setting is exactly "1". Any failure is
+        /// ignored, so callers can call this from inside their own catch blocks.
+        /// </summary>
+        public static void WriteError(string p_metod, string p_exception, string p_params = "")
+        {
+            try
+            {
+                if (Root_Settings.o_currUserSetting.o_SubmitExceptions == "1")
+                {
+                    SyncManager sync = new SyncManager();
+                    string x_ex = "v1.2::" + p_metod + " | " + p_exception + " | " + p_params;
+                    sync.SubmitException(Uri.EscapeDataString(x_ex));
+                }
+            }
+            catch
+            {
+               
+            }
+        }
+        #endregion
+    }
+}
