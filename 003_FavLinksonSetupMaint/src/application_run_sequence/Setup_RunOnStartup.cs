@@ -167,7 +167,7 @@ namespace Fav_Links_onSetupMaint.application_run_sequence
 					// The connection string is held in a static field, so later callers in this
 					// process get the same data source, locale and encryption settings as the
 					// database created here.
-					connString = "Data Source='" + _dburl + "'; LCID=1033;  Password=YOUR_DB_PASSWORD; Encrypt = TRUE;";
+					connString = "Data Source='" + _dburl + "'; LCID=1033;  Password=DB_PASSWORD_PLACEHOLDER; Encrypt = TRUE;";
 
                     System.Data.SqlServerCe.SqlCeEngine engine = new System.Data.SqlServerCe.SqlCeEngine(connString);
                     // CreateDatabase makes the .sdf file, so the File.Exists test above is false
@@ -285,7 +285,7 @@ namespace Fav_Links_onSetupMaint.application_run_sequence
                 }
                 else
                 {
-                    connString = "Data Source='" + _dburl + "'; LCID=1033;  Password=YOUR_DB_PASSWORD; Encrypt = TRUE;";
+                    connString = "Data Source='" + _dburl + "'; LCID=1033;  Password=DB_PASSWORD_PLACEHOLDER; Encrypt = TRUE;";
                     System.Data.SqlServerCe.SqlCeConnection conn2 = new System.Data.SqlServerCe.SqlCeConnection(connString);
                     
                 }

@@ -1,0 +1,10 @@
+namespace FendaNia
+{
+    /// <summary>
+    /// The view the main window shows.
+    /// </summary>
+    public enum ActiveView
+    {
+        PLAYER
+    }
+}
