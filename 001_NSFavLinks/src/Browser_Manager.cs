@@ -1,7 +1,6 @@
 using System;
 using FendaNia;
 
-using NS_FavLinks.Menu;
 using NS_FavLinks.View;
 using System.Windows;
 using System.Windows.Controls;

@@ -28,8 +28,12 @@ namespace NS_FavLinks
 
                 string l_imgFolderDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Quatemex-Desktop\\imgs\\";
                 // Each capture overwrites printscreen.png. If the imgs folder is missing, Save
-                // throws and the error is only logged.
-                bmpScreenshot.Save(l_imgFolderDirectory + "printscreen.png", ImageFormat.Png);
+                // throws and the error is only logged. The file is opened by the framework, as
+                // every other file here, so Mono maps the backslash path too.
+                using (System.IO.FileStream l_file = System.IO.File.Create(l_imgFolderDirectory + "printscreen.png"))
+                {
+                    bmpScreenshot.Save(l_file, ImageFormat.Png);
+                }
 
 
                 bmpScreenshot.Dispose();

@@ -6,7 +6,6 @@ using System.Xml.Linq;
 using System.Windows.Media.Animation;
 using NS_FavLinks.Controls.SettingsWizard;
 using System.Windows.Threading;
-using NS_FavLinks.Menu.Helpers.Classes;
 using FendaNia;
 using NS_FavLinks.application_run_sequence;
 
