@@ -1,8 +1,5 @@
 using System;
-using System.Collections;
-using System.Configuration.Install;
 using System.IO;
-using Fav_Links_onSetupMaint;
 using Xunit;
 
 namespace FavLinks.Tests
@@ -25,21 +22,15 @@ namespace FavLinks.Tests
         }
 
         /// <summary>
-        /// Does the setup host's part: a clean folder, then Install with the given KEY=VALUE
-        /// parameters, set one by one because Mono's InstallContext parser turns "1" into "true".
+        /// A clean folder, then Install through the example host with the given KEY=VALUE parameters.
         /// </summary>
-        public static onSetupMaint Install(params string[] parameters)
+        public static void Install(params string[] parameters)
         {
             Clean();
-            onSetupMaint installer = new onSetupMaint();
-            installer.Context = new InstallContext();
-            foreach (string parameter in parameters)
-            {
-                string[] pair = parameter.Split('=');
-                installer.Context.Parameters[pair[0]] = pair[1];
-            }
-            installer.Install(new Hashtable());
-            return installer;
+            string[] args = new string[parameters.Length + 1];
+            args[0] = "install";
+            parameters.CopyTo(args, 1);
+            InstallerHost.Program.Main(args);
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.IO;
@@ -14,7 +13,7 @@ namespace FavLinks.Tests
         [Fact]
         public void Install_MakesFoldersDatabaseAndImage_WithTheSetupParameters_AndUninstallRemovesThem()
         {
-            var installer = QuatemexFolder.Install("AUTOSTARTUP=1", "EXCSUB=1");
+            QuatemexFolder.Install("AUTOSTARTUP=1", "EXCSUB=1");
 
             foreach (string folder in new[] { "data", "imgs", "slides" })
             {
@@ -30,7 +29,7 @@ namespace FavLinks.Tests
             Assert.Equal("NewToOld", settings.o_Order);
             Assert.Equal("1", settings.o_EnableAnalytics);
 
-            installer.Uninstall(new Hashtable());
+            InstallerHost.Program.Main(new[] { "uninstall" });
             Assert.False(Directory.Exists(QuatemexFolder.Root));
         }
 
