@@ -23,7 +23,7 @@ namespace FendaNia
                 {
                     SyncManager sync = new SyncManager();
                     string x_ex = "v1.2::" + p_metod + " | " + p_exception + " | " + p_params;
-                    sync.SubmitException(Uri.EscapeDataString(x_ex));
+                    sync.SubmitException(x_ex);
                 }
             }
             catch

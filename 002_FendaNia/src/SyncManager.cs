@@ -37,14 +37,15 @@ namespace FendaNia
 
                 #region Send Request
                 System.Net.WebRequest req = System.Net.WebRequest.Create(request_string);
-                System.Net.WebResponse resp = req.GetResponse();
-                System.IO.Stream stream = resp.GetResponseStream();
-                System.IO.StreamReader sr = new System.IO.StreamReader(stream);
                 String ret_value = "";
+                using (System.Net.WebResponse resp = req.GetResponse())
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(resp.GetResponseStream()))
+                {
+                    ret_value = sr.ReadToEnd();
+                }
                 #endregion
 
                 #region Response
-                ret_value = sr.ReadToEnd();
                 if (ret_value != null && ret_value != "")
                 {
                     // The response lists playlists separated by '~', each as id|name. For example
@@ -105,10 +106,11 @@ namespace FendaNia
             {
                 string request_string = "https://" + Root_Settings.HOST_NAME + "/HypDesktop/dAccount/Login?GUID=" + Uri.EscapeDataString(p_GUID);
                 System.Net.WebRequest req = System.Net.WebRequest.Create(request_string);
-                System.Net.WebResponse resp = req.GetResponse();
-                System.IO.Stream stream = resp.GetResponseStream();
-                System.IO.StreamReader sr = new System.IO.StreamReader(stream);
-                ret_value = sr.ReadToEnd();
+                using (System.Net.WebResponse resp = req.GetResponse())
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(resp.GetResponseStream()))
+                {
+                    ret_value = sr.ReadToEnd();
+                }
             }
             catch (Exception)
             {
@@ -131,10 +133,11 @@ namespace FendaNia
             {
                 string request_string = "https://" + Root_Settings.HOST_NAME + "/HypDesktop/dAccount/Exception?EXC=" + Uri.EscapeDataString(p_exception);
                 System.Net.WebRequest req = System.Net.WebRequest.Create(request_string);
-                System.Net.WebResponse resp = req.GetResponse();
-                System.IO.Stream stream = resp.GetResponseStream();
-                System.IO.StreamReader sr = new System.IO.StreamReader(stream);
-                ret_value = sr.ReadToEnd();
+                using (System.Net.WebResponse resp = req.GetResponse())
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(resp.GetResponseStream()))
+                {
+                    ret_value = sr.ReadToEnd();
+                }
             }
             catch (Exception)
             {

@@ -196,7 +196,7 @@ namespace FendaNia
         /// <summary>
         /// Writes every column from p_userSettings, so pass a fully loaded object, not a partly
         /// filled one. The update has no row filter, so every row gets these values. An empty table
-        /// gets no row inserted.
+        /// gets no row inserted. Returns false when the database cannot be opened or updated.
         /// </summary>
         public bool SaveUserSettings(c_UserSettings p_userSettings)
         {
@@ -247,6 +247,7 @@ namespace FendaNia
             catch (Exception exception)
             {
                 ErrorWriter.WriteError("Profile_Manangement:UpdateProfile", exception.Message.ToString(), "");
+                ret_value = false;
             }
             finally
             {

@@ -138,8 +138,7 @@ namespace PlaylistsServer
             }
             if (address == Account + "Exception")
             {
-                // ErrorWriter escapes the report before SyncManager escapes it for the query.
-                Log("EXCEPTION " + Uri.UnescapeDataString(Get(query, "EXC")));
+                Log("EXCEPTION " + Get(query, "EXC"));
                 return "OK";
             }
             if (address == "http://www.playlists.example/Acct/Interface/VersionCheck.aspx")

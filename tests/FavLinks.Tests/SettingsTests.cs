@@ -44,7 +44,7 @@ namespace FavLinks.Tests
         }
 
         [Fact]
-        public void SaveUserSettings_IsReadBackByGetUserSettings()
+        public void SaveUserSettings_IsReadBackByGetUserSettings_AndFailsWithoutTheDatabase()
         {
             QuatemexFolder.Install("AUTOSTARTUP=0");
             UserSettings_Manager manager = new UserSettings_Manager();
@@ -68,6 +68,10 @@ namespace FavLinks.Tests
             Assert.Equal(7, read.o_HypPlaylist_ID);
             Assert.Equal("amy", read.o_HypUser_Name);
             Assert.Equal("NewToOld", read.o_Order);
+
+            // Without the database file the save fails, and says so.
+            QuatemexFolder.Clean();
+            Assert.False(manager.SaveUserSettings(read));
         }
 
         [Fact]
