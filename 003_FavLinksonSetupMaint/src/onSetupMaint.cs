@@ -28,9 +28,10 @@ namespace Fav_Links_onSetupMaint
                 string _url;
                 _url = "http://vendor.example/Desktop/dAccount/InsUnins?ActionType=INSTALL";
                 WebRequest _webreq = WebRequest.CreateDefault(new System.Uri(_url));
-                // The response is not read; the request only tells the server of the install, and
-                // any network error is ignored.
+                // The response is not read but closed at once; the request only tells the server of
+                // the install, and any network error is ignored.
                 WebResponse _webresp = _webreq.GetResponse();
+                _webresp.Close();
             }
             catch
             {
@@ -70,6 +71,7 @@ namespace Fav_Links_onSetupMaint
                 _url = "http://vendor.example/Desktop/dAccount/InsUnins?ActionType=UNINSTALL";
                 WebRequest _webreq = WebRequest.CreateDefault(new System.Uri(_url));
                 WebResponse _webresp = _webreq.GetResponse();
+                _webresp.Close();
             }
             catch
             {

@@ -171,7 +171,8 @@ namespace Fav_Links_onSetupMaint.application_run_sequence
 
                     System.Data.SqlServerCe.SqlCeEngine engine = new System.Data.SqlServerCe.SqlCeEngine(connString);
                     // CreateDatabase makes the .sdf file, so the File.Exists test above is false
-                    // on later runs and the tables and default row below are created once only.
+                    // on later runs and the tables and default row below are created once only,
+                    // unless they fail and the file is removed again.
                     engine.CreateDatabase();
 
                     System.Data.SqlServerCe.SqlCeConnection conn = new System.Data.SqlServerCe.SqlCeConnection(connString);
@@ -272,7 +273,9 @@ namespace Fav_Links_onSetupMaint.application_run_sequence
                     }
                     catch (Exception)
                     {
-
+                        // A half-made database is removed, so the next run creates it again.
+                        conn.Close();
+                        System.IO.File.Delete(_dburl);
                     }
                     finally
                     {
