@@ -18,25 +18,23 @@ namespace NS_FavLinks
         {
             try
             {
-                Bitmap bmpScreenshot = new Bitmap(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
-                Graphics gfxScreenshot = Graphics.FromImage(bmpScreenshot);
-
-                // Copies from the desktop origin, the primary screen's top-left corner, so only
-                // the primary screen is captured.
-                gfxScreenshot.CopyFromScreen(0, 0, 0, 0, bmpScreenshot.Size);
-
-
-                string l_imgFolderDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Quatemex-Desktop\\imgs\\";
-                // Each capture overwrites printscreen.png. If the imgs folder is missing, Save
-                // throws and the error is only logged. The file is opened by the framework, as
-                // every other file here, so Mono maps the backslash path too.
-                using (System.IO.FileStream l_file = System.IO.File.Create(l_imgFolderDirectory + "printscreen.png"))
+                using (Bitmap bmpScreenshot = new Bitmap(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height))
+                using (Graphics gfxScreenshot = Graphics.FromImage(bmpScreenshot))
                 {
-                    bmpScreenshot.Save(l_file, ImageFormat.Png);
+                    // Copies from the desktop origin, the primary screen's top-left corner, so only
+                    // the primary screen is captured.
+                    gfxScreenshot.CopyFromScreen(0, 0, 0, 0, bmpScreenshot.Size);
+
+
+                    string l_imgFolderDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Quatemex-Desktop\\imgs\\";
+                    // Each capture overwrites printscreen.png. If the imgs folder is missing, Save
+                    // throws and the error is only logged. The file is opened by the framework, as
+                    // every other file here, so Mono maps the backslash path too.
+                    using (System.IO.FileStream l_file = System.IO.File.Create(l_imgFolderDirectory + "printscreen.png"))
+                    {
+                        bmpScreenshot.Save(l_file, ImageFormat.Png);
+                    }
                 }
-
-
-                bmpScreenshot.Dispose();
             }
             catch (Exception ex)
             {

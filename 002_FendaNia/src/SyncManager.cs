@@ -95,8 +95,8 @@ namespace FendaNia
 
         #region TestConnection
         /// <summary>
-        /// Returns the raw response body, or an empty string on any failure. Callers cannot tell a
-        /// network error from an empty reply.
+        /// Returns the raw response body, or an empty string on any failure but a network error,
+        /// which reaches the caller as a WebException.
         /// </summary>
         public string TestConnection(string p_GUID)
         {
@@ -111,6 +111,10 @@ namespace FendaNia
                 {
                     ret_value = sr.ReadToEnd();
                 }
+            }
+            catch (WebException)
+            {
+                throw;
             }
             catch (Exception)
             {

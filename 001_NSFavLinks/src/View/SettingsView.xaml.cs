@@ -170,7 +170,7 @@ namespace NS_FavLinks.View
 
       /// <summary>
       /// Panes are read in order 0, 1, 3, 5. The first non-empty error message stops the save and
-      /// returns false. Step4 is not read here.
+      /// returns false, as does a failed save. Step4 is not read here.
       /// </summary>
       private bool GetAllSettingsForSavingAndSave()
       {
@@ -179,9 +179,9 @@ namespace NS_FavLinks.View
         {
           UserSettings_Manager l_UserSettingsManager = new UserSettings_Manager();
           c_UserSettings l_UserSettingObj = new c_UserSettings();
-          // The object collected into is the current global settings object, not the new one
-          // created above.
-          l_UserSettingObj = Root_Settings.o_currUserSetting;
+          // The panes are collected into a copy read from the database, so a rejected save leaves
+          // the global settings object as it was.
+          l_UserSettingObj = l_UserSettingsManager.GetUserSettings();
 
           l_ErrorMsg = Step0.GetForSave(ref l_UserSettingObj);
           if (l_ErrorMsg != "")
@@ -205,16 +205,19 @@ namespace NS_FavLinks.View
           }
           
           //Save to database...
-          l_UserSettingsManager.SaveUserSettings(l_UserSettingObj);
+          if (!l_UserSettingsManager.SaveUserSettings(l_UserSettingObj))
+          {
+            return false;
+          }
           
           //Save to global variable...
           Root_Settings.o_currUserSetting = l_UserSettingsManager.GetUserSettings();
         }
         catch (Exception ex)
         {
-          // An exception is logged and the method still returns true, so the caller goes on to
-          // refresh.
+          // An exception is logged and the method returns false, so the caller does not refresh.
           ErrorWriter.WriteError("SettingsView:GetAllSettingsForSaving()", ex.Message.ToString(), "");
+          return false;
         }
         return true;
       }

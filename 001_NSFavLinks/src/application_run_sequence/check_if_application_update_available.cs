@@ -43,11 +43,12 @@ namespace NS_FavLinks.application_run_sequence
 
                 string strURL = "http://www.playlists.example/Acct/Interface/VersionCheck.aspx?Version="+Uri.EscapeDataString(p_params.ToString());
                 WebRequest req = System.Net.WebRequest.Create(strURL);
-                WebResponse resGet = req.GetResponse();
-                
-                System.IO.Stream ReceiveStream = resGet.GetResponseStream();
-                System.IO.StreamReader sr = new System.IO.StreamReader(ReceiveStream);
-                string resStr = sr.ReadToEnd();
+                string resStr = "";
+                using (WebResponse resGet = req.GetResponse())
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(resGet.GetResponseStream()))
+                {
+                    resStr = sr.ReadToEnd();
+                }
 
                 
 

@@ -70,12 +70,14 @@ namespace NS_FavLinks.Controls.SettingsWizard
                    string exePath_str = "\"" + System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Quatemex-For-Desktop.exe\"";
                    Microsoft.Win32.RegistryKey l_registrykey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
                     l_registrykey.SetValue("Quatemex-For-Desktop", exePath_str);
+                    l_registrykey.Close();
                 }
                 else
                 {
                     Microsoft.Win32.RegistryKey l_registrykey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
                     // false: a value that is already absent is not an error.
                     l_registrykey.DeleteValue("Quatemex-For-Desktop", false);
+                    l_registrykey.Close();
                 }
 
                

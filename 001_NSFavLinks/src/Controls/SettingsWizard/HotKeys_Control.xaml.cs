@@ -69,9 +69,12 @@ namespace NS_FavLinks.Controls.SettingsWizard
     private void key1_TextChanged(object sender, TextChangedEventArgs e)
     {
       // Keys are kept upper case so the A–Z check and the equality test treat 'q' and 'Q' alike.
-      // Focus then moves on to the other box.
+      // A key equal to the other box is reported. Focus then moves on to the other box.
       key1.Text = key1.Text.ToUpper();
-      Keys_MsgBox.Content = "Key " + key1.Text + " already exist in this set. Please choose another key.";
+      if (key1.Text == key2.Text)
+      {
+        Keys_MsgBox.Content = "Key " + key1.Text + " already exist in this set. Please choose another key.";
+      }
       key2.SelectAll();
       key2.Focus();
     }
@@ -139,12 +142,13 @@ namespace NS_FavLinks.Controls.SettingsWizard
         return _result;
       }
 
-      // Only key1's first character is range-checked, against codes 65–90 ('A'–'Z'). For example,
-      // 'Q' is 81 and passes.
+      // Each key must be one character in the codes 65–90 ('A'–'Z'). For example, 'Q' is 81 and
+      // passes.
       int x = 0;
       if (key1.Text.Length > 0)
         x =  key1.Text[0];
-      if (x < 65 || x > 90 || x == 32)
+      int y = key2.Text[0];
+      if (x < 65 || x > 90 || x == 32 || y < 65 || y > 90 || key1.Text.Length > 1 || key2.Text.Length > 1)
       {
         Keys_MsgBox.Content = "Both keys have to be letter from A to Z";
         key1.SelectAll();

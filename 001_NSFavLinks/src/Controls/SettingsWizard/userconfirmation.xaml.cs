@@ -197,6 +197,8 @@ namespace NS_FavLinks.Controls.SettingsWizard
                 {
                     // Check Error
                     FendaNia.ErrorWriter.WriteError("TestConnection_Click", ex.Message.ToString(), "");
+                    this.MessTxt.Content = ex.Message;
+                    this.LoginBtn.Content = "Login";
                 }
             }
             finally
