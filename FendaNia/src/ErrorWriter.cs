@@ -15,14 +15,14 @@ namespace FendaNia
         /// Sends the report only when the SubmitExceptions setting is exactly "1". Any failure is
         /// ignored, so callers can call this from inside their own catch blocks.
         /// </summary>
-        public static void WriteError(string p_metod, string p_exception, string p_params = "")
+        public static void WriteError(string p_method, string p_exception, string p_params = "")
         {
             try
             {
                 if (Root_Settings.o_currUserSetting.o_SubmitExceptions == "1")
                 {
                     SyncManager sync = new SyncManager();
-                    string x_ex = "v1.2::" + p_metod + " | " + p_exception + " | " + p_params;
+                    string x_ex = "v1.2::" + p_method + " | " + p_exception + " | " + p_params;
                     sync.SubmitException(x_ex);
                 }
             }

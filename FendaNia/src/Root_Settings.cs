@@ -42,27 +42,27 @@ namespace FendaNia
         }
 
         /// <summary>
-        /// Same rule for height, capped at 760. Here the variable p_width holds the height.
+        /// Same rule for height, capped at 760.
         /// </summary>
         public static double GetSettingsWindowHeight()
         {
-            double p_width = SystemParameters.PrimaryScreenHeight;
+            double p_height = SystemParameters.PrimaryScreenHeight;
 
             if (o_currUserSetting != null && o_currUserSetting.o_WindowPositionTopMost == "0")
             {
-                p_width = SystemParameters.WorkArea.Height;
+                p_height = SystemParameters.WorkArea.Height;
 
-                if (p_width >= 760)
+                if (p_height >= 760)
                 {
-                    p_width = 760;
+                    p_height = 760;
                 }
             }
             else
             {
-                p_width = SystemParameters.PrimaryScreenHeight;
+                p_height = SystemParameters.PrimaryScreenHeight;
             }
 
-            return p_width;
+            return p_height;
         }
 
     }

@@ -93,13 +93,13 @@ namespace FavLinks.Tests
         }
 
         [Fact]
-        public void GetLastestAppVersion_SetsTheFlag_OnlyWhenTheServersVersionIsNewer()
+        public void GetLatestAppVersion_SetsTheFlag_OnlyWhenTheServersVersionIsNewer()
         {
             Root_Settings.o_currUserSetting = new c_UserSettings();
-            check_if_application_update_available.GetLastestAppVersion("13");
+            check_if_application_update_available.GetLatestAppVersion("13");
             Assert.False(Root_Settings.o_currUserSetting.o_runtimeSettings.isNewVersionAvailable);
 
-            check_if_application_update_available.GetLastestAppVersion("12");
+            check_if_application_update_available.GetLatestAppVersion("12");
             Assert.True(Root_Settings.o_currUserSetting.o_runtimeSettings.isNewVersionAvailable);
         }
 

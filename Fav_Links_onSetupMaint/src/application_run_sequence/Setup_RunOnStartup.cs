@@ -22,9 +22,9 @@ namespace Fav_Links_onSetupMaint.application_run_sequence
         /// </summary>
         public static void Setup( Installer p_installer )
         {
-            c_UserSettings l;
+            c_UserSettings settings;
             UserSettings_Manager setts = new UserSettings_Manager();
-            l = setts.GetUserSettings();
+            settings = setts.GetUserSettings();
             string AutoStartValue = p_installer.Context.Parameters["AUTOSTARTUP"];
 
             // A missing or empty AUTOSTARTUP parameter is stored as "0"; unlike the step above,
@@ -34,8 +34,8 @@ namespace Fav_Links_onSetupMaint.application_run_sequence
                 AutoStartValue = "0";
             }
             
-            l.o_AutoStartUp = AutoStartValue;
-            setts.SaveUserSettings(l);
+            settings.o_AutoStartUp = AutoStartValue;
+            setts.SaveUserSettings(settings);
 
         }
     }
@@ -56,9 +56,9 @@ namespace Fav_Links_onSetupMaint.application_run_sequence
             // on.
             try
             {
-                c_UserSettings l;
+                c_UserSettings settings;
                 UserSettings_Manager setts = new UserSettings_Manager();
-                l = setts.GetUserSettings();
+                settings = setts.GetUserSettings();
                 string ExcSubmitting = p_installer.Context.Parameters["EXCSUB"];
 
                 // A missing or empty EXCSUB parameter is stored as "0".
@@ -67,8 +67,8 @@ namespace Fav_Links_onSetupMaint.application_run_sequence
                     ExcSubmitting = "0";
                 }
 
-                l.o_SubmitExceptions = ExcSubmitting;
-                setts.SaveUserSettings(l);
+                settings.o_SubmitExceptions = ExcSubmitting;
+                setts.SaveUserSettings(settings);
             }
             catch (Exception)
             {
@@ -113,41 +113,41 @@ namespace Fav_Links_onSetupMaint.application_run_sequence
                 }
 
                 // 2. create dir QuatemexFolderCreateAt + "\\Quatemex-Desktop\\data";
-                DirectoryInfo dir_QuatemexDataDayta = new DirectoryInfo(QuatemexFolderCreateAt + "\\Quatemex-Desktop\\data");
-                if (dir_QuatemexDataDayta.Exists == false)
+                DirectoryInfo dir_QuatemexData = new DirectoryInfo(QuatemexFolderCreateAt + "\\Quatemex-Desktop\\data");
+                if (dir_QuatemexData.Exists == false)
                 {
-                    dir_QuatemexDataDayta.Create();
+                    dir_QuatemexData.Create();
                 }
 
                 // 3. create dir QuatemexFolderCreateAt + "\\Quatemex-Desktop\\imgs";
-                DirectoryInfo dir_QuatemexImgsDayta = new DirectoryInfo(QuatemexFolderCreateAt + "\\Quatemex-Desktop\\imgs");
-                if (dir_QuatemexImgsDayta.Exists == false)
+                DirectoryInfo dir_QuatemexImgs = new DirectoryInfo(QuatemexFolderCreateAt + "\\Quatemex-Desktop\\imgs");
+                if (dir_QuatemexImgs.Exists == false)
                 {
-                    dir_QuatemexImgsDayta.Create();
+                    dir_QuatemexImgs.Create();
                 }
 
                 // 4. create dir QuatemexFolderCreateAt + "\\Quatemex-Desktop\\slides";
-                DirectoryInfo dir_QuatemexFlashDayta = new DirectoryInfo(QuatemexFolderCreateAt + "\\Quatemex-Desktop\\slides");
-                if (dir_QuatemexFlashDayta.Exists == false)
+                DirectoryInfo dir_QuatemexSlides = new DirectoryInfo(QuatemexFolderCreateAt + "\\Quatemex-Desktop\\slides");
+                if (dir_QuatemexSlides.Exists == false)
                 {
-                    dir_QuatemexFlashDayta.Create();
+                    dir_QuatemexSlides.Create();
                 }
 
                 // 5. copy Fav-LinksDefault.png, if it does not exist
                 FileInfo _chkfile = new FileInfo(QuatemexFolderCreateAt + "\\Quatemex-Desktop\\imgs\\Fav-LinksDefault.png");
-                FileInfo _prearfile;
+                FileInfo _sourcefile;
                 // The default image is copied only when absent, so a user's replacement survives a
                 // reinstall.
                 if (_chkfile.Exists == false)
                 {
                     // The source image is looked up in an imgs folder beside this assembly; if it
                     // is not there the copy is skipped without error.
-                    _prearfile = new FileInfo(Path.GetDirectoryName(
+                    _sourcefile = new FileInfo(Path.GetDirectoryName(
                                             System.Reflection.Assembly.GetExecutingAssembly().Location)
                                             + "\\imgs\\Fav-LinksDefault.png");
-                    if (_prearfile.Exists == true)
+                    if (_sourcefile.Exists == true)
                     {
-                        _prearfile.CopyTo(QuatemexFolderCreateAt + "\\Quatemex-Desktop\\imgs\\Fav-LinksDefault.png", true);
+                        _sourcefile.CopyTo(QuatemexFolderCreateAt + "\\Quatemex-Desktop\\imgs\\Fav-LinksDefault.png", true);
                     }
                 }
 

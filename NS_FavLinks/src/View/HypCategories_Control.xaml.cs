@@ -174,15 +174,15 @@ namespace NS_FavLinks.View {
             int piHeightOffset = 5;
 
             //Fill col 2 with Playlists
-            int hi_max = 320;
+            int playlist_width = 320;
             // Past 8 playlists each entry is 17 narrower (303 instead of 320).
             if (Root_Settings.o_currUserSetting.memberPlaylists.Count > 8) {
-                hi_max = 303;
+                playlist_width = 303;
             }
             foreach (c_PlaylistsInfo fav in Root_Settings.o_currUserSetting.memberPlaylists) {
                 NS_FavLinks.Controls.Categories.PlaylistMenu_Control o_playlistMenu_Control = new NS_FavLinks.Controls.Categories.PlaylistMenu_Control();
-                o_playlistMenu_Control.curr_palylist = fav;
-                o_playlistMenu_Control.control_width = hi_max;
+                o_playlistMenu_Control.curr_playlist = fav;
+                o_playlistMenu_Control.control_width = playlist_width;
                 o_playlistMenu_Control.Margin = new Thickness(5, piHeightOffset, 0, 0);
                 catCol2_inner.Children.Add(o_playlistMenu_Control);
                 // Entries stack 70 apart from a top of 5. Three playlists sit at 5, 75 and 145,

@@ -19,7 +19,7 @@ namespace NS_FavLinks.View
       /// <summary>
       /// Holds "VISIBLE" or "HIDDEN"; only the ShowContent and HideContent methods change it.
       /// </summary>
-      public string CatWindowState = "HIDDEN";
+      public string SettingsWindowState = "HIDDEN";
       /// <summary>
       /// Names the pane last opened from the menu. Both Step0 and Step1 set "HotKeys".
       /// </summary>
@@ -76,13 +76,13 @@ namespace NS_FavLinks.View
         // Other views are cleared before this one is made visible.
         Model_Global.o_MainWindow.Clean_All_WindowContent();
         this.Visibility = System.Windows.Visibility.Visible;
-        CatWindowState = "VISIBLE";
+        SettingsWindowState = "VISIBLE";
       }
 
       public void HideContent()
       {
         this.Visibility = System.Windows.Visibility.Collapsed;
-        CatWindowState = "HIDDEN";
+        SettingsWindowState = "HIDDEN";
       }
 
       public void ShowContent(string activeStep)
@@ -99,7 +99,7 @@ namespace NS_FavLinks.View
             break;
         }
         this.Visibility = System.Windows.Visibility.Visible;
-        CatWindowState = "VISIBLE";
+        SettingsWindowState = "VISIBLE";
       }
       #endregion UI_Utilities
 

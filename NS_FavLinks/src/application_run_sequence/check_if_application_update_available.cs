@@ -25,7 +25,7 @@ namespace NS_FavLinks.application_run_sequence
             string version = "";
             // Major and minor are joined with no separator, so version 1.2 is sent as "12".
             version = Assembly.GetExecutingAssembly().GetName().Version.Major.ToString() + Assembly.GetExecutingAssembly().GetName().Version.Minor.ToString();
-            check_thread = new Thread(GetLastestAppVersion);
+            check_thread = new Thread(GetLatestAppVersion);
             check_thread.Start(version);
 
             // A WinForms timer ticks on the thread that created it, which lets the tick handler
@@ -35,7 +35,7 @@ namespace NS_FavLinks.application_run_sequence
             _thread_Timer.Enabled = true;
             _thread_Timer.Tick += new EventHandler(_thread_Timer_Tick);
         }
-        public static void GetLastestAppVersion(Object p_params)
+        public static void GetLatestAppVersion(Object p_params)
         {
 
             try
@@ -61,7 +61,7 @@ namespace NS_FavLinks.application_run_sequence
             }
             catch (Exception Err)
             {
-                ErrorWriter.WriteError("check_if_application_update_available:GetLastestAppVersion", Err.Message.ToString(), "");
+                ErrorWriter.WriteError("check_if_application_update_available:GetLatestAppVersion", Err.Message.ToString(), "");
             }
         }
         static void _thread_Timer_Tick(object sender, EventArgs e)

@@ -8,7 +8,7 @@ namespace NS_FavLinks.application_run_sequence
 {
     public class get_current_user_settings
     {
-        private static UserSettings_Manager o_settgingsManager = new UserSettings_Manager();
+        private static UserSettings_Manager o_settingsManager = new UserSettings_Manager();
         private static System.Windows.Forms.Timer _asyncPlaylists_Timer;
 
         public get_current_user_settings() { }
@@ -17,7 +17,7 @@ namespace NS_FavLinks.application_run_sequence
         {
             // Must run first: the sync check below and the playlist poll both read this settings
             // object.
-            FendaNia.Root_Settings.o_currUserSetting = o_settgingsManager.GetUserSettings();
+            FendaNia.Root_Settings.o_currUserSetting = o_settingsManager.GetUserSettings();
 
 
             // Login - verify user and grab playlists from user account

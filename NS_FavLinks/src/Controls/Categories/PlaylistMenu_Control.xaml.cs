@@ -13,7 +13,7 @@ namespace NS_FavLinks.Controls.Categories
         /// <summary>
         /// Set these before the control loads; they are applied once, on Loaded.
         /// </summary>
-        public c_PlaylistsInfo curr_palylist = new c_PlaylistsInfo();
+        public c_PlaylistsInfo curr_playlist = new c_PlaylistsInfo();
         public int control_width = 320;
 
         public PlaylistMenu_Control()
@@ -24,7 +24,7 @@ namespace NS_FavLinks.Controls.Categories
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             this.Width = control_width;
-            this.PlaylistNameTxt.Content = curr_palylist.Playlist_Name;
+            this.PlaylistNameTxt.Content = curr_playlist.Playlist_Name;
         }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace NS_FavLinks.Controls.Categories
         private void Playlist_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             Model_Global.o_MainWindow.o_MainView.webBrowser.NavigateToString("<html> <head></head> <body style='background-color:#202020;'></body> </html>");
-            Model_Global.o_MainWindow.o_MainView.webBrowser.Navigate("http://music.example/quatemexPlayer/MPL_D?media_type=playlist&playlist_id=" + curr_palylist.Playlist_ID + "&us_id=" + curr_palylist.Member_ID + "&apl=0");
+            Model_Global.o_MainWindow.o_MainView.webBrowser.Navigate("http://music.example/quatemexPlayer/MPL_D?media_type=playlist&playlist_id=" + curr_playlist.Playlist_ID + "&us_id=" + curr_playlist.Member_ID + "&apl=0");
             Model_Global.o_MainWindow.o_HypCategories._delay_Timer.Start();
             Model_Global.o_MainWindow.o_HypCategories._delay_Timer.Enabled = true;
         }

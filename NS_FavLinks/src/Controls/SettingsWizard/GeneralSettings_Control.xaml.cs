@@ -40,7 +40,7 @@ namespace NS_FavLinks.Controls.SettingsWizard
         /// Writes "1" or "0" into the given settings and applies the startup entry at once. The
         /// returned validation message is always empty.
         /// </summary>
-        public string GetForSave(ref FendaNia.c_UserSettings p_settingsFotSave)
+        public string GetForSave(ref FendaNia.c_UserSettings p_settingsForSave)
         {
             string l_validation = "";
             string l_AutoStartUp = "";
@@ -53,7 +53,7 @@ namespace NS_FavLinks.Controls.SettingsWizard
             {
                 l_AutoStartUp = "0";
             }
-            p_settingsFotSave.o_AutoStartUp = l_AutoStartUp;
+            p_settingsForSave.o_AutoStartUp = l_AutoStartUp;
             ApplyStartUp_Settings(l_AutoStartUp);
             return l_validation;
         }

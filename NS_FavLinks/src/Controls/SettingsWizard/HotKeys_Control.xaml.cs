@@ -91,7 +91,7 @@ namespace NS_FavLinks.Controls.SettingsWizard
     /// CheckUserRequest guarantees both keys are filled, so the result is always "K1+K2", e.g.
     /// "Q+W".
     /// </summary>
-    public String GetForSave(ref c_UserSettings p_settingsFotSave)
+    public String GetForSave(ref c_UserSettings p_settingsForSave)
     {
       String _errorMessage = "";
       bool _result = true;
@@ -121,7 +121,7 @@ namespace NS_FavLinks.Controls.SettingsWizard
             _keyCombination = _keyCombination + "+" + key2.Text;
           }
         }
-        p_settingsFotSave.o_KeysCombination = _keyCombination;
+        p_settingsForSave.o_KeysCombination = _keyCombination;
       }
       else
       {
@@ -144,11 +144,11 @@ namespace NS_FavLinks.Controls.SettingsWizard
 
       // Each key must be one character in the codes 65–90 ('A'–'Z'). For example, 'Q' is 81 and
       // passes.
-      int x = 0;
+      int key1Code = 0;
       if (key1.Text.Length > 0)
-        x =  key1.Text[0];
-      int y = key2.Text[0];
-      if (x < 65 || x > 90 || x == 32 || y < 65 || y > 90 || key1.Text.Length > 1 || key2.Text.Length > 1)
+        key1Code =  key1.Text[0];
+      int key2Code = key2.Text[0];
+      if (key1Code < 65 || key1Code > 90 || key1Code == 32 || key2Code < 65 || key2Code > 90 || key1.Text.Length > 1 || key2.Text.Length > 1)
       {
         Keys_MsgBox.Content = "Both keys have to be letter from A to Z";
         key1.SelectAll();

@@ -64,7 +64,7 @@ namespace NS_FavLinks.Controls.SettingsWizard
         /// Returns an error text, always empty here. The strings written must match the cases in
         /// SetupControl.
         /// </summary>
-        public string GetForSave(ref c_UserSettings p_settingsFotSave)
+        public string GetForSave(ref c_UserSettings p_settingsForSave)
         {
             string error="";
 
@@ -92,7 +92,7 @@ namespace NS_FavLinks.Controls.SettingsWizard
                 rb_value = "CustomOrder";
             }
 
-             p_settingsFotSave.o_Order = rb_value;
+             p_settingsForSave.o_Order = rb_value;
 
 
             return error;

@@ -88,29 +88,29 @@ namespace NS_FavLinks.Controls.SettingsWizard
         /// which is also what a failed parse leaves, saves sync "0" and blank account fields.
         /// Always returns an empty string.
         /// </summary>
-        public string GetForSave(ref FendaNia.c_UserSettings p_settingsFotSave)
+        public string GetForSave(ref FendaNia.c_UserSettings p_settingsForSave)
         {
-            string retBool = "";
+            string error = "";
             
             // is logged in... set params to login
             if (o_currUserSetting.o_HypMember_ID > 0 )
             {
-                p_settingsFotSave.o_SyncEnabled = "1";
-                p_settingsFotSave.o_User_GUID = o_currUserSetting.o_User_GUID;
-                p_settingsFotSave.o_HypMember_ID = o_currUserSetting.o_HypMember_ID;
-                p_settingsFotSave.o_HypPlaylist_ID = o_currUserSetting.o_HypPlaylist_ID;
-                p_settingsFotSave.o_HypUser_Name = o_currUserSetting.o_HypUser_Name;
+                p_settingsForSave.o_SyncEnabled = "1";
+                p_settingsForSave.o_User_GUID = o_currUserSetting.o_User_GUID;
+                p_settingsForSave.o_HypMember_ID = o_currUserSetting.o_HypMember_ID;
+                p_settingsForSave.o_HypPlaylist_ID = o_currUserSetting.o_HypPlaylist_ID;
+                p_settingsForSave.o_HypUser_Name = o_currUserSetting.o_HypUser_Name;
             }
             else // Not Logged in... blank settings for login / playlist from web
             {
-                p_settingsFotSave.o_SyncEnabled = "0";
-                p_settingsFotSave.o_User_GUID = "";
-                p_settingsFotSave.o_HypMember_ID = 0;
-                p_settingsFotSave.o_HypPlaylist_ID = 0;
-                p_settingsFotSave.o_HypUser_Name = "";
+                p_settingsForSave.o_SyncEnabled = "0";
+                p_settingsForSave.o_User_GUID = "";
+                p_settingsForSave.o_HypMember_ID = 0;
+                p_settingsForSave.o_HypPlaylist_ID = 0;
+                p_settingsForSave.o_HypUser_Name = "";
             }
 
-            return retBool;
+            return error;
         }
 
 

@@ -43,7 +43,7 @@ namespace NS_FavLinks.Controls.SettingsWizard
         /// Writes the checkbox state into the caller's settings object. The returned error text is
         /// always empty here.
         /// </summary>
-        public string GetForSave(ref c_UserSettings p_settingsFotSave)
+        public string GetForSave(ref c_UserSettings p_settingsForSave)
         {
             string error="";
 
@@ -59,7 +59,7 @@ namespace NS_FavLinks.Controls.SettingsWizard
                 fullscreenSaveVal = "0";
             }
 
-             p_settingsFotSave.o_WindowPositionTopMost = fullscreenSaveVal;
+             p_settingsForSave.o_WindowPositionTopMost = fullscreenSaveVal;
 
 
             return error;
