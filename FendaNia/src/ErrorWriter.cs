@@ -22,7 +22,7 @@ namespace FendaNia
                 if (Root_Settings.o_currUserSetting.o_SubmitExceptions == "1")
                 {
                     SyncManager sync = new SyncManager();
-                    string x_ex = "v1.2::" + p_method + " | " + p_exception + " | " + p_params;
+                    string x_ex = Root_Settings.CURRENT_VERSION + "::" + p_method + " | " + p_exception + " | " + p_params;
                     sync.SubmitException(x_ex);
                 }
             }

@@ -27,8 +27,7 @@ namespace FendaNia
             try
             {
                 #region Prepare GET string
-                Array paramsArray = new object[2];
-                paramsArray = (Array)p_params;
+                Array paramsArray = (Array)p_params;
                 string p_GUID = (string)paramsArray.GetValue(0);
                 int p_user_id = (int)paramsArray.GetValue(1);
 

@@ -15,7 +15,6 @@ namespace NS_FavLinks
     public class Browser_Manager
     {
 
-        static Process i_PlayerProcess;
         public Browser_Manager()
         {
 

@@ -16,10 +16,10 @@ namespace NS_FavLinks
             int p_NumOfPages = 1;
 
             int count_ObjectsOnScreen=p_row_Num*p_col_Num;
-            double temp_pages=(double)p_AllNumberOfItems / (double)count_ObjectsOnScreen;
+            double temp_pages=(double)p_AllNumberOfItems / count_ObjectsOnScreen;
             p_NumOfPages = (int)temp_pages;
 
-            if ((temp_pages-(int)temp_pages)>(double)0)
+            if ((temp_pages-(int)temp_pages)>0)
             {
                 p_NumOfPages=p_NumOfPages+1 ;
             }

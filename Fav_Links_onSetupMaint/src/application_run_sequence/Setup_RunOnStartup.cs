@@ -134,7 +134,7 @@ namespace Fav_Links_onSetupMaint.application_run_sequence
                 }
 
                 // 5. copy Fav-LinksDefault.png, if it does not exist
-                FileInfo _chkfile = new FileInfo(QuatemexFolderCreateAt + "\\Quatemex-Desktop\\imgs\\Fav-LinksDefault.png");
+                FileInfo _chkfile = new FileInfo(QuatemexFolderCreateAt + "\\Quatemex-Desktop\\imgs\\" + Root_Settings.DEF_IMAGE_NAME);
                 FileInfo _sourcefile;
                 // The default image is copied only when absent, so a user's replacement survives a
                 // reinstall.
@@ -144,10 +144,10 @@ namespace Fav_Links_onSetupMaint.application_run_sequence
                     // is not there the copy is skipped without error.
                     _sourcefile = new FileInfo(Path.GetDirectoryName(
                                             System.Reflection.Assembly.GetExecutingAssembly().Location)
-                                            + "\\imgs\\Fav-LinksDefault.png");
+                                            + "\\imgs\\" + Root_Settings.DEF_IMAGE_NAME);
                     if (_sourcefile.Exists == true)
                     {
-                        _sourcefile.CopyTo(QuatemexFolderCreateAt + "\\Quatemex-Desktop\\imgs\\Fav-LinksDefault.png", true);
+                        _sourcefile.CopyTo(QuatemexFolderCreateAt + "\\Quatemex-Desktop\\imgs\\" + Root_Settings.DEF_IMAGE_NAME, true);
                     }
                 }
 
@@ -268,8 +268,6 @@ namespace Fav_Links_onSetupMaint.application_run_sequence
                         System.Data.SqlServerCe.SqlCeCommand cmd3 = new System.Data.SqlServerCe.SqlCeCommand(q, conn);
                         cmd3.ExecuteNonQuery();
                         conn.Close();
-                        System.Data.SqlServerCe.SqlCeConnection conn2 = new System.Data.SqlServerCe.SqlCeConnection(connString);
-
                     }
                     catch (Exception)
                     {
@@ -289,8 +287,6 @@ namespace Fav_Links_onSetupMaint.application_run_sequence
                 else
                 {
                     connString = "Data Source='" + _dburl + "'; LCID=1033;  Password=DB_PASSWORD_PLACEHOLDER; Encrypt = TRUE;";
-                    System.Data.SqlServerCe.SqlCeConnection conn2 = new System.Data.SqlServerCe.SqlCeConnection(connString);
-                    
                 }
             }
 

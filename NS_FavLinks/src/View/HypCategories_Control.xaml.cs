@@ -1,5 +1,3 @@
-#pragma warning disable 1591
-
 namespace NS_FavLinks.View {
     using FendaNia;
     using System;
@@ -8,10 +6,9 @@ namespace NS_FavLinks.View {
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
-    using System.Windows.Markup;
     
 
-    public partial class HypCategories_Control : UserControl, IComponentConnector {
+    public partial class HypCategories_Control : UserControl {
 
         public System.Windows.Forms.Timer _delay_Timer;
 
@@ -246,14 +243,12 @@ namespace NS_FavLinks.View {
             this.Visibility = System.Windows.Visibility.Hidden;
         }
         private void Grid_MouseEnter(object sender, MouseEventArgs e) {
-            Grid o_grid = new Grid();
             // Only the hoverable Grid rows in the XAML use this handler, so the cast holds.
-            o_grid = (Grid)sender;
+            Grid o_grid = (Grid)sender;
             o_grid.Background = Brush_Manager.BRUSH_ef9d0a();
         }
         private void Grid_MouseLeave(object sender, MouseEventArgs e) {
-            Grid o_grid = new Grid();
-            o_grid = (Grid)sender;
+            Grid o_grid = (Grid)sender;
             o_grid.Background = Brush_Manager.BRUSH_b292929();
         }
 
@@ -266,5 +261,3 @@ namespace NS_FavLinks.View {
         }
     }
 }
-
-#pragma warning restore 1591

@@ -178,10 +178,9 @@ namespace NS_FavLinks.View
         try
         {
           UserSettings_Manager l_UserSettingsManager = new UserSettings_Manager();
-          c_UserSettings l_UserSettingObj = new c_UserSettings();
           // The panes are collected into a copy read from the database, so a rejected save leaves
           // the global settings object as it was.
-          l_UserSettingObj = l_UserSettingsManager.GetUserSettings();
+          c_UserSettings l_UserSettingObj = l_UserSettingsManager.GetUserSettings();
 
           l_ErrorMsg = Step0.GetForSave(ref l_UserSettingObj);
           if (l_ErrorMsg != "")

@@ -52,7 +52,7 @@ namespace NS_FavLinks.Controls.SettingsWizard
                 CustomMessage_Control o_LikeFavLinks = new CustomMessage_Control();
                 o_LikeFavLinks.Name = "LikeFavLinks";
                 o_LikeFavLinks.o_Message = "Like Quatemex";
-                o_LikeFavLinks.o_ImageSrc = "imgs\\Fav-LinksDefault.png";
+                o_LikeFavLinks.o_ImageSrc = "imgs\\" + Root_Settings.DEF_IMAGE_NAME;
                 o_LikeFavLinks.HorizontalAlignment = HorizontalAlignment.Left;
                 o_LikeFavLinks.Margin = new Thickness(460, 0, 0, 0);
                 o_LikeFavLinks.MessageClick += new CustomMessage_Control.CustomMessageControlHandler(o_LikeFavLinks_MessageClick);
@@ -76,8 +76,9 @@ namespace NS_FavLinks.Controls.SettingsWizard
             try
             {
                 application_run_sequence.window_size_management.OpenWindowSmallScreen();
-                // The version in this query is a fixed literal. It is not read from the assembly.
-                System.Diagnostics.Process.Start("http://www.playlists.example/HypDesktop/dVersionCheck?CV=v1.2");
+                // The version in this query is Root_Settings.CURRENT_VERSION. It is not read from the
+                // assembly.
+                System.Diagnostics.Process.Start("http://www.playlists.example/HypDesktop/dVersionCheck?CV=" + Root_Settings.CURRENT_VERSION);
             }
             catch (Exception Err)
             {

@@ -83,7 +83,7 @@ namespace NS_FavLinks.Controls.SettingsWizard
                
 
             }
-            catch(Exception ex)
+            catch(Exception)
             {
 
             }
